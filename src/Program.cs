@@ -17,21 +17,27 @@ namespace UpdaterMD5
             }
             string[] list = Directory.GetFiles("./", "*.*", SearchOption.AllDirectories);
             StreamWriter wr = new StreamWriter("./list.txt", true);
-            wr.WriteLine("version:" + version);
-
-            foreach (string filename in list)
+            try
             {
-                // Paths arrive as "./" plus the relative path, so only root-level .git entries and
-                // the root executable match these checks.
-                if (filename.StartsWith("./.git") || filename=="./UpdaterMD5.exe") continue;
-                // Strips the "./" prefix and turns Windows separators into forward slashes, e.g.
-                // ".\\sub\\a.dll" becomes "sub/a.dll".
-                var temp = filename.Substring(2).Replace("\\","/");
-                var md5 = getMD5(filename);
-                wr.WriteLine(temp + ":" + md5);
-                Console.WriteLine(temp+":"+md5);
+                wr.WriteLine("version:" + version);
+
+                foreach (string filename in list)
+                {
+                    // Paths arrive as "./" plus the relative path, so only root-level .git entries and
+                    // the root executable match these checks.
+                    if (filename.StartsWith("./.git") || filename=="./UpdaterMD5.exe") continue;
+                    // Strips the "./" prefix and turns Windows separators into forward slashes, e.g.
+                    // ".\\sub\\a.dll" becomes "sub/a.dll".
+                    var temp = filename.Substring(2).Replace("\\","/");
+                    var md5 = getMD5(filename);
+                    wr.WriteLine(temp + ":" + md5);
+                    Console.WriteLine(temp+":"+md5);
+                }
             }
-            wr.Close();
+            finally
+            {
+                wr.Close();
+            }
             Console.Write("Exit...");
             Console.ReadLine();
 

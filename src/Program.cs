@@ -28,10 +28,10 @@ namespace UpdaterMD5
                     if (filename.StartsWith("./.git") || filename=="./UpdaterMD5.exe") continue;
                     // Strips the "./" prefix and turns Windows separators into forward slashes, e.g.
                     // ".\\sub\\a.dll" becomes "sub/a.dll".
-                    var temp = filename.Substring(2).Replace("\\","/");
+                    var relativePath = filename.Substring(2).Replace("\\","/");
                     var md5 = getMD5(filename);
-                    wr.WriteLine(temp + ":" + md5);
-                    Console.WriteLine(temp+":"+md5);
+                    wr.WriteLine(relativePath + ":" + md5);
+                    Console.WriteLine(relativePath+":"+md5);
                 }
             }
             finally
